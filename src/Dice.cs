@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Dice : MonoBehaviour {
+
+    public int score;
+}
