@@ -158,10 +158,12 @@ public static class Program
         sound.AddComponent<AudioListener>();
         sound.AddComponent<AudioSource>();
         audioMute mute = sound.AddComponent<audioMute>();
-        mute.button = Add<Button>("Mute");
-        mute.button.gameObject.AddComponent<Image>();
         mute.off = Add<Image>("OffPicture");
+        mute.off.sprite = new Sprite { name = "off" };
         mute.on = Add<Image>("OnPicture");
+        mute.on.sprite = new Sprite { name = "on" };
+        mute.button = Add<Button>("Mute");
+        mute.button.gameObject.AddComponent<Image>().sprite = mute.on.sprite;
 
         Add<Renderer>("Clouds").gameObject.AddComponent<scroll>();
         Add<PlayAd>("Ads");

@@ -29,9 +29,9 @@ public void Mute(){
 	AudioListener.pause = !AudioListener.pause;
 	isPress = !isPress;
 	if (isPress)
-		image = off;
+		image.sprite = off.sprite;
 	else
-		image = on;
+		image.sprite = on.sprite;
 	// PlayerPrefs has no bool type, so the flag is stored as 1 or 0.
 	PlayerPrefs.SetInt ("painettu", isPress ? 1 : 0);
 	PlayerPrefs.Save ();

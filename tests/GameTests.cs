@@ -235,11 +235,13 @@ public class GameTests
         Assert.Contains("Sound music playing\n", Program.Screen());
         string screen = Program.Enter("audioMute.Mute");
         Assert.Contains("Sound music playing, audio paused\n", screen);
+        Assert.Contains("\nMute picture off\n", screen);
         Assert.Equal(1, PlayerPrefs.GetInt("painettu"));
         Program.Start();
         Assert.True(Find<audioMute>().isPress);
         screen = Program.Enter("audioMute.Mute");
         Assert.DoesNotContain("audio paused", screen);
+        Assert.Contains("\nMute picture on\n", screen);
         Assert.Equal(0, PlayerPrefs.GetInt("painettu"));
         Assert.Contains("Sound music stopped\n", Program.Enter("audioMute.OnPlay"));
     }
