@@ -7,6 +7,7 @@ public class Shop: MonoBehaviour
 {
 
     Dice dice;
+    static Shop kept;
     public int hardscore;
     public int score;
 
@@ -65,7 +66,13 @@ public class Shop: MonoBehaviour
         }
 
 
-        // Keeps this object across the scene reloads that RestartButtonClick starts.
+        // Keeps this object across the scene reloads that RestartButtonClick starts, until the
+        // reloaded scene's Shop takes its place.
+        if (kept)
+        {
+            Destroy(kept.gameObject);
+        }
+        kept = this;
         DontDestroyOnLoad(this);
 
     }
