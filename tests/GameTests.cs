@@ -188,6 +188,7 @@ public class GameTests
             Program.Run(1);
             Assert.Null(Find<Fader>());
             Assert.NotSame(menu, Find<MenuScript>());
+            Assert.Single(Object.FindObjectsOfType<Shop>());
             Assert.Equal(restart, PlayerPrefs.GetInt("timesPlayed"));
             Assert.Equal(restart == 6 || restart == 11, log.ToString().Contains("ad shown: video"));
         }
