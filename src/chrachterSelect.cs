@@ -25,16 +25,16 @@ public class chrachterSelect : MonoBehaviour {
     }
     public void Select(int index)
     {
-        // The value is stored even when the checks below return early.
-        PlayerPrefs.SetInt("CharacterSelected", index);
-
-        if (index == SelectionIndex)
+        //Deactivate old model and define new index
+        if (index < 0 | index >= models.Count)
         {
             return;
         }
 
-        //Deactivate old model and define new index
-        if (index < 0 | index >= models.Count)
+        // The value is stored even when the check below returns early.
+        PlayerPrefs.SetInt("CharacterSelected", index);
+
+        if (index == SelectionIndex)
         {
             return;
         }
