@@ -110,7 +110,7 @@ public class GameTests
     }
 
     [Fact]
-    public void SelectShowsAnotherModelAndStoresTheIndexEvenOutOfRange()
+    public void SelectShowsAnotherModelAndStoresOnlyAnIndexInRange()
     {
         PlayerPrefs.SetInt("CharacterSelected", 2);
         Program.Start();
@@ -122,7 +122,9 @@ public class GameTests
         Assert.Equal(5, PlayerPrefs.GetInt("CharacterSelected"));
         screen = Program.Enter("chrachterSelect.Select 9");
         Assert.Contains("\nModel5\n", screen);
-        Assert.Equal(9, PlayerPrefs.GetInt("CharacterSelected"));
+        Assert.Equal(5, PlayerPrefs.GetInt("CharacterSelected"));
+        Program.Start();
+        Assert.Contains("\nModel5\n", Program.Screen());
     }
 
     [Fact]
