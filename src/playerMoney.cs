@@ -59,7 +59,7 @@ public class playerMoney : MonoBehaviour {
         CurrentGold += goldToAdd;
         PlayerPrefs.SetInt("CurrentMoney", CurrentGold);
         moneyText.text = string.Empty + CurrentGold;
-        addMoneytext.text = "+" + CurrentGold;
+        addMoneytext.text = "+" + goldToAdd;
     }
 
     public void RemoveMoney(int goldToRemove)

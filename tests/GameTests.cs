@@ -137,6 +137,7 @@ public class GameTests
         Assert.Contains("Money: 1\n", screen);
         Assert.Contains("\nBalance\n", screen);
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentMoney"));
+        Assert.Contains("Added: +1\n", Program.Enter("GoldPickup.OnTriggerEnter2D Dice"));
     }
 
     [Fact]
