@@ -17,6 +17,8 @@ void Start () {
 		apina.PlayDelayed(1.0f);
 		// PlayerPrefs returns 0 for a missing key, so the first session starts unpressed.
 		isPress = PlayerPrefs.GetInt ("painettu") > 0;
+		AudioListener.pause = isPress;
+		image.sprite = isPress ? off.sprite : on.sprite;
 }	
 
 // Update is called once per frame

@@ -241,8 +241,11 @@ public class GameTests
         Assert.Contains("Sound music playing, audio paused\n", screen);
         Assert.Contains("\nMute picture off\n", screen);
         Assert.Equal(1, PlayerPrefs.GetInt("painettu"));
+        // A new start of the game: the pause is not kept, the stored flag is.
+        AudioListener.pause = false;
         Program.Start();
-        Assert.True(Find<audioMute>().isPress);
+        Assert.Contains(", audio paused\n", Program.Screen());
+        Assert.Contains("\nMute picture off\n", Program.Screen());
         screen = Program.Enter("audioMute.Mute");
         Assert.DoesNotContain("audio paused", screen);
         Assert.Contains("\nMute picture on\n", screen);
