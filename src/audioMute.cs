@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class audioMute : MonoBehaviour {
-	AudioSource apina;
-	AudioListener pekka;
+	AudioSource audioSource;
+	AudioListener audioListener;
 	Image image;
 	public bool isPress;
 	public Button button;
@@ -11,10 +11,10 @@ public class audioMute : MonoBehaviour {
 	public Image on;
 // Use this for initialization
 void Start () {
-		pekka = GetComponent<AudioListener>();
+		audioListener = GetComponent<AudioListener>();
 		image = button.GetComponent<Image>();
-		apina = GetComponent<AudioSource>();
-		apina.PlayDelayed(1.0f);
+		audioSource = GetComponent<AudioSource>();
+		audioSource.PlayDelayed(1.0f);
 		// PlayerPrefs returns 0 for a missing key, so the first session starts unpressed.
 		isPress = PlayerPrefs.GetInt ("painettu") > 0;
 		AudioListener.pause = isPress;
@@ -40,7 +40,7 @@ public void Mute(){
 }
 
 public void OnPlay(){
-	apina.Pause ();
+	audioSource.Pause ();
 
 	}
 
